@@ -1,0 +1,9 @@
+namespace xVideo
+{
+    class xVideo
+    {
+        public xVideo()
+        {
+        }
+    }
+}
