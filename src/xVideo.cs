@@ -105,6 +105,33 @@ namespace xVideo
         xVideo_ATTRIB_3DMODE = 0x00000005,  //3DMode
     }
 
+    //Flags of xVideo_StreamCreateFile and xVideo_CaptureCreate
+    public enum xVideo_FLAGS : uint
+    {
+        xVideo_FLAG_LAYOUT_DEFAULT = 0x00000000,        //default window layout
+        xVideo_FLAG_3DMODE_DEFAULT = 0x00000000,        //no 3D output
+        xVideo_FLAG_AUDIO_MIXER = 0x00000001,           //play the audio through the mixer
+        xVideo_FLAG_3DMODE_ANAGLYPH = 0x00000002,       //2D to anaglyph 3D
+        xVideo_FLAG_3DMODE_TO_HORIZONTAL = 0x00000004,  //side by side source to 3D
+        xVideo_FLAG_3DMODE_TO_VERTICAL = 0x00000008,    //top bottom source to 3D
+    }
+
+    //Plugin types (see decoderType of xVideo_PLUGININFO)
+    public enum xVideo_PLUGIN : uint
+    {
+        xVideo_PLUGIN_DECODER = 0x00000003,     //AC and VC Decoder
+        xVideo_PLUGIN_SPLITTER = 0x00000004,    //SplitterBD Parser
+        xVideo_PLUGIN_SUBTITLE = 0x00000008,    //Subtitle addon
+        xVideo_PLUGIN_ALL = 0x0000000F,
+    }
+
+    //Device kinds of xVideo_CaptureGetDevices
+    public enum xVideo_CAPTURE : uint
+    {
+        xVideo_CAPTURE_AUDIO_ENUMERATE = 0x00000001,
+        xVideo_CAPTURE_VIDEO_ENUMERATE = 0x00000002,
+    }
+
     //Used to query the current state of the playback
     public enum xVideo_ChannelState : uint
     {

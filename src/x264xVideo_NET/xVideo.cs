@@ -215,7 +215,7 @@ namespace xVideo
         public void SetPan(int pan)
         {
             mPan = pan;
-            Functions.xVideo_ChannelSetAttribute(chan, (uint)xVideo_ATTRIB.xVideo_ATTRIB_AUDIO_PAN, pan);
+            Functions.xVideo_ChannelSetAttribute(chan, (uint)xVideo_ATTRIBUTES.xVideo_ATTRIB_PAN, pan);
         }
         public int GetPan()
         {
@@ -225,7 +225,7 @@ namespace xVideo
         public void SetRate(float rate)
         {
             mRate = rate;
-            Functions.xVideo_ChannelSetAttribute(chan, (uint)xVideo_ATTRIB.xVideo_ATTRIB_MUSIC_RATE, rate);
+            Functions.xVideo_ChannelSetAttribute(chan, (uint)xVideo_ATTRIBUTES.xVideo_ATTRIB_RATE, rate);
         }
         public float GetRate()
         {
@@ -235,7 +235,7 @@ namespace xVideo
         public void SetVolume(float vol)
         {
             volume = vol;
-            Functions.xVideo_ChannelSetAttribute(chan, (uint)xVideo_ATTRIB.xVideo_ATTRIB_AUDIO_VOLUME, vol);      
+            Functions.xVideo_ChannelSetAttribute(chan, (uint)xVideo_ATTRIBUTES.xVideo_ATTRIB_VOL, vol);      
         }
 
         public float GetVolume()
@@ -246,7 +246,7 @@ namespace xVideo
         public void SetVideoAlpha(float alpha)
         {
             vAlpha = alpha;
-            Functions.xVideo_ChannelSetAttribute(chan, (uint)xVideo_ATTRIB.xVideo_ATTRIB_VIDEO_ALPHA, alpha);
+            Functions.xVideo_ChannelSetAttribute(chan, (uint)xVideo_ATTRIBUTES.xVideo_ATTRIB_ALPHA, alpha);
         }
 
         public float GetVideoAlpha()
@@ -362,7 +362,7 @@ namespace xVideo
         }
         public void Set3DMode(int mode)
         {
-            Functions.xVideo_ChannelSetAttribute(chan, (uint)xVideo_ATTRIB.xVideo_ATTRIB_VIDEO_3DMODE, mode);
+            Functions.xVideo_ChannelSetAttribute(chan, (uint)xVideo_ATTRIBUTES.xVideo_ATTRIB_3DMODE, mode);
         }
         public bool SetCallbackSync(CallBackSync sync)
         {
