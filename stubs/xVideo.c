@@ -268,7 +268,7 @@ static int openy4m(CHANNEL *c, FILE *f)
 /* Hands the frame at the position to the custom renderer */
 static void handframe(CHANNEL *c)
 {
-    long size = framesize(c), index = (long)(c->pos * c->fps);
+    long size = framesize(c), index = (long)(c->pos * c->fps + 1e-9);
     unsigned char *buffer;
     FILE *f;
     if (!c->vdata || c->live || !c->frames)

@@ -7,7 +7,7 @@ namespace xVideo.Tests
     // Writes the small media files that the tests open
     static class Media
     {
-        public static string Wav(double seconds, int rate = 8000, short channels = 1, short bits = 16)
+        public static string Wav(double seconds, int rate = 8000, short channels = 1, short bits = 16, bool isFloat = false)
         {
             string path = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".wav");
             int align = channels * bits / 8;
@@ -18,7 +18,7 @@ namespace xVideo.Tests
                 w.Write(36 + data);
                 w.Write(Encoding.ASCII.GetBytes("WAVEfmt "));
                 w.Write(16);
-                w.Write((short)1);
+                w.Write((short)(isFloat ? 3 : 1));
                 w.Write(channels);
                 w.Write(rate);
                 w.Write(rate * align);
@@ -31,7 +31,7 @@ namespace xVideo.Tests
             return path;
         }
 
-        // A .y4m of two 4:2:0 frames at 25 fps; frame n is filled with n + 1 and its index in each byte's high bits
+        // A .y4m of two 4:2:0 frames at 25 fps, each with its own bytes
         public static string Y4m(int width, int height, out byte[][] frames)
         {
             string path = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".y4m");
