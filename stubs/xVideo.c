@@ -156,7 +156,7 @@ static CHANNEL *get(uint32_t handle)
     return NULL;
 }
 
-static CHANNEL *create(void *window, uint32_t flags)
+static CHANNEL *newchannel(void *window, uint32_t flags)
 {
     for (int i = 0; i < MAXCHANS; i++)
     {
@@ -287,7 +287,7 @@ static void handframe(CHANNEL *c)
 uint32_t xVideo_StreamCreateFile(const char *file, int pos, void *window, uint32_t flags)
 {
     FILE *f = file ? fopen(file, "rb") : NULL;
-    CHANNEL *c = f ? create(window, flags) : NULL;
+    CHANNEL *c = f ? newchannel(window, flags) : NULL;
     int ok = 0;
     if (c)
     {
@@ -323,7 +323,7 @@ uint32_t xVideo_StreamCreateFile(const char *file, int pos, void *window, uint32
 uint32_t xVideo_CaptureCreate(int audio, int video, int aprofile, int vprofile, void *window, uint32_t flags)
 {
     CHANNEL *c;
-    if ((audio < 0 && video < 0) || audio >= 2 || video >= 2 || !(c = create(window, flags)))
+    if ((audio < 0 && video < 0) || audio >= 2 || video >= 2 || !(c = newchannel(window, flags)))
         return 0;
     c->live = 1;
     if (video >= 0)
