@@ -75,7 +75,7 @@ typedef struct
     float attrib[6];
     SYNCPROC sync;
     PLUGIN plugins[MAXPLUGINS]; /* the plugins loaded when the channel was opened */
-    char sources[2][260];
+    const char *sources[2];     /* the file's path, or the capture devices' names */
     int nsources;
     void *windows[MAXWINDOWS];
     int rects[MAXWINDOWS][4];
@@ -298,8 +298,7 @@ uint32_t xVideo_StreamCreateFile(const char *file, int pos, void *window, uint32
             ok = openy4m(c, f);
         }
         snprintf(c->path, sizeof c->path, "%s", file);
-        snprintf(c->sources[0], sizeof c->sources[0], "%s", file);
-        c->nsources = 1;
+        c->sources[c->nsources++] = c->path;
     }
     if (f)
         fclose(f);
@@ -331,14 +330,14 @@ uint32_t xVideo_CaptureCreate(int audio, int video, int aprofile, int vprofile, 
         c->width = videoformats[video][0];
         c->height = videoformats[video][1];
         c->fps = videoformats[video][2];
-        strcpy(c->sources[c->nsources++], videodevices[video]);
+        c->sources[c->nsources++] = videodevices[video];
     }
     if (audio >= 0)
     {
         c->freq = audioformats[audio][0];
         c->channels = audioformats[audio][1];
         c->bits = audioformats[audio][2];
-        strcpy(c->sources[c->nsources++], audiodevices[audio]);
+        c->sources[c->nsources++] = audiodevices[audio];
     }
     return c->handle;
 }
