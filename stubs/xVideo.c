@@ -443,13 +443,10 @@ double xVideo_ChannelGetPosition(uint32_t chan, uint32_t mode)
 int xVideo_ChannelSetPosition(uint32_t chan, double pos, uint32_t mode)
 {
     CHANNEL *c = get(chan);
-    double seconds;
-    if (!c || mode > POS_REFTIME || (mode == POS_FRAME && c->fps <= 0))
+    double unit = c ? topos(c, 1, mode) : 0;    /* 0 for an unknown mode, or frames without a frame rate */
+    if (unit <= 0 || pos < 0 || pos / unit > c->length)
         return 0;
-    seconds = mode == POS_FRAME ? pos / c->fps : mode == POS_MILISEC ? pos / 1000 : mode == POS_REFTIME ? pos / 1e7 : pos;
-    if (seconds < 0 || seconds > c->length)
-        return 0;
-    c->pos = seconds;
+    c->pos = pos / unit;
     c->clock = now();
     return 1;
 }
