@@ -35,7 +35,7 @@ namespace xVideo
         public float fFeedback;
         public float fLeftDelay;
         public float fRightDelay;
-        public long lPanDelay;
+        public int lPanDelay;
     }
     
     public struct xVideoFX_FLANGER
@@ -44,9 +44,9 @@ namespace xVideo
         public float fDepth;
         public float fFeedback;
         public float fFrequency;
-        public long lWaveform;
+        public int lWaveform;
         public float fDelay;
-        public long lPhase;
+        public int lPhase;
     }
 
     public struct xVideoFX_COMPRESSOR
@@ -80,9 +80,9 @@ namespace xVideo
         public float fDepth;
         public float fFeedback;
         public float fFrequency;
-        public long lWaveform;
+        public int lWaveform;
         public float fDelay;
-        public long lPhase;
+        public int lPhase;
     }
 
     public struct xVideoFX_TEMPO

@@ -18,9 +18,9 @@ namespace xVideo
 
     public struct xVideo_RECT
     {
-        public long left;
-        public long top;
-        public long right;
-        public long bottom;
+        public int left;
+        public int top;
+        public int right;
+        public int bottom;
     }
 }

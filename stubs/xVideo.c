@@ -103,8 +103,8 @@ static VDATAPROC vdata;
 static VCREATEPROC vcreate;
 static void *vuser;
 
-/* Parameter sizes of the xVideoFX_ structs as C# lays them out (long is 8 bytes), by xVideo_FX */
-static const int fxsize[9] = { 0, 16, 12, 40, 24, 24, 40, 12, 4 };
+/* Parameter sizes of the xVideoFX_ structs (float and LONG are 4 bytes each), by xVideo_FX */
+static const int fxsize[9] = { 0, 16, 12, 28, 24, 20, 28, 12, 4 };
 
 /* Stands for the machine's capture hardware: two video and two audio devices */
 static const char *videodevices[2] = { "Stand-in Video Capture 1", "Stand-in Video Capture 2" };
