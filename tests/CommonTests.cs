@@ -46,28 +46,30 @@ namespace xVideo.Tests
         public void CallsBackAtTheEndOfTheStream()
         {
             var player = new Player();
-            int ends = 0;
-            CallBackSync sync = (chan, code, data, user) =>
-            {
-                if (code == (uint)xVideo_SYNC_CODES.xVideo_SYNC_END && chan == player.GetChannel())
-                    ends++;
-            };
+            var ends = new int[1];
             Assert.True(player.RenderFile(Media.Wav(0.05), IntPtr.Zero));
-            Assert.True(player.SetCallbackSync(sync));
+            // The delegate is made inline and held by nobody but the player
+            Func<Player, int[], bool> setSync = (p, e) => p.SetCallbackSync((chan, code, data, user) =>
+            {
+                if (code == (uint)xVideo_SYNC_CODES.xVideo_SYNC_END && chan == p.GetChannel())
+                    e[0]++;
+            });
+            Assert.True(setSync(player, ends));
+            GC.Collect();
+            GC.WaitForPendingFinalizers();
             player.Play();
             Thread.Sleep(150);
             Assert.Equal(xVideo_ChannelState.xVideo_STATE_STOPPED, player.GetState());
             Assert.Equal(0.05, player.GetPosition(xVideo_POSITION.xVideo_POS_SEC), 6);
             Assert.Equal(xVideo_ChannelState.xVideo_STATE_STOPPED, player.GetState());
-            Assert.Equal(1, ends);
+            Assert.Equal(1, ends[0]);
 
             Assert.True(player.RemoveCallbackSync());
             player.Stop();
             player.Play();
             Thread.Sleep(150);
             Assert.Equal(xVideo_ChannelState.xVideo_STATE_STOPPED, player.GetState());
-            Assert.Equal(1, ends);
-            GC.KeepAlive(sync);
+            Assert.Equal(1, ends[0]);
         }
 
         [Fact]

@@ -131,7 +131,7 @@ namespace xVideo.Tests
                 player.UseSplitter(false);
                 player.UseDecoders(false);
             }
-            Assert.Equal(3, player.GetFilterCount());
+            Assert.Equal(4, player.GetFilterCount());
             Assert.Equal(wav, player.GetFilterName(0));
             Assert.Equal("CoreSplitter.dll", player.GetFilterName(1));
             Assert.Equal("CoreDecoder.dll", player.GetFilterName(2));
@@ -148,14 +148,16 @@ namespace xVideo.Tests
             var player = new Player();
             byte[][] frames;
             Assert.True(player.RenderFile(Media.Wav(1), IntPtr.Zero));
-            Assert.Equal(0u, player.GetStreamsCount());
+            Assert.Equal(1u, player.GetStreamsCount());
             Assert.Equal((uint)CoreDecoder_Decoders.CoreDecoder_Audio, player.GetStreamInfo(0).format);
             Assert.Contains("8000 Hz", player.GetStreamInfo(0).name);
             Assert.True(player.RenderFile(Media.Y4m(8, 6, out frames), IntPtr.Zero));
-            Assert.Equal(0u, player.GetStreamsCount());
+            Assert.Equal(1u, player.GetStreamsCount());
             Assert.Equal((uint)CoreDecoder_Decoders.CoreDecoder_Video, player.GetStreamInfo(0).format);
             Assert.Contains("8x6", player.GetStreamInfo(0).name);
             Assert.Equal(1, player.GetStreamInfo(0).enabled);
+            player.StreamFree();
+            Assert.Equal(0u, player.GetStreamsCount());
         }
 
         [Fact]
@@ -168,7 +170,7 @@ namespace xVideo.Tests
             player.UseSubtitleAddon(false);
             Assert.Equal("CoreSubtitle.dll", player.GetFilterName(1));
             Assert.True(player.RenderFile(wav, IntPtr.Zero));
-            Assert.Equal(1, player.GetFilterCount());
+            Assert.Equal(2, player.GetFilterCount());
             Assert.Equal("Audio Renderer", player.GetFilterName(1));
         }
 
@@ -185,38 +187,35 @@ namespace xVideo.Tests
         [Fact]
         public void HandsFramesToTheCallersRenderer()
         {
-            uint width = 0, height = 0, type = 0;
-            byte[] received = null;
-            int closed = 0;
-            VIDEOCREATEPROC create = (w, h, t, user) => { width = w; height = h; type = t; return 1; };
-            VIDEODATAPROC data = (buffer, len, user) =>
+            var seen = new uint[4];
+            var received = new byte[1][];
+            // The delegates are made inline and held by nobody but the renderer
+            Action<uint[], byte[][]> setRenderer = (s, r) => new UserRendererPlayer((w, h, t, user) => { s[0] = w; s[1] = h; s[2] = t; return 1; }, (buffer, len, user) =>
             {
-                received = new byte[len];
-                System.Runtime.InteropServices.Marshal.Copy(buffer, received, 0, (int)len);
-            };
-            VIDEOCLOSEPROC close = user => closed++;
-            new UserRendererPlayer(create, data, close);
+                r[0] = new byte[len];
+                System.Runtime.InteropServices.Marshal.Copy(buffer, r[0], 0, (int)len);
+            }, user => s[3]++);
+            setRenderer(seen, received);
+            GC.Collect();
+            GC.WaitForPendingFinalizers();
             var player = new Player();
             byte[][] frames;
             try
             {
                 Assert.True(player.RenderFile(Media.Y4m(8, 6, out frames), IntPtr.Zero));
-                Assert.Equal(8u, width);
-                Assert.Equal(6u, height);
-                Assert.Equal((uint)xVideo_TYPE.xVideo_TYPE_IYUV, type);
+                Assert.Equal(8u, seen[0]);
+                Assert.Equal(6u, seen[1]);
+                Assert.Equal((uint)xVideo_TYPE.xVideo_TYPE_IYUV, seen[2]);
                 player.SetPosition(1, xVideo_POSITION.xVideo_POS_FRAME);
                 player.Play();
-                Assert.Equal(frames[1], received);
+                Assert.Equal(frames[1], received[0]);
                 player.StreamFree();
-                Assert.Equal(1, closed);
+                Assert.Equal(1u, seen[3]);
             }
             finally
             {
                 new UserRendererPlayer(null, null, null);
             }
-            GC.KeepAlive(create);
-            GC.KeepAlive(data);
-            GC.KeepAlive(close);
         }
     }
 }

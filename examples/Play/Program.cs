@@ -28,9 +28,9 @@ namespace Play
             if (info.nChannels > 0)
                 Console.WriteLine("audio: {0} channels, {1} Hz, {2} bit", info.nChannels, info.freq, info.wBits);
             Console.WriteLine("duration: {0:0.###} s", player.Duration(xVideo_POSITION.xVideo_POS_SEC));
-            for (int i = 0; i <= player.GetFilterCount(); i++)
+            for (int i = 0; i < player.GetFilterCount(); i++)
                 Console.WriteLine("filter {0}: {1}", i, player.GetFilterName(i));
-            for (int i = 0; i <= (int)player.GetStreamsCount(); i++)
+            for (int i = 0; i < player.GetStreamsCount(); i++)
                 Console.WriteLine("stream {0}: {1}", i, player.GetStreamInfo(i).name);
 
             player.Play();

@@ -155,6 +155,7 @@ namespace xVideo
         private int filtercount = -1;
         private int streamscount = -1;
         private xVideo_STREAMS[] streams = new xVideo_STREAMS[1000];
+        private CallBackSync syncProc; // the engine holds only its function pointer
         private Form videoForm;
         public Common()
         {
@@ -318,7 +319,7 @@ namespace xVideo
         }
         public int GetFilterCount()
         {
-            return filtercount;
+            return filtercount + 1;
         }
         public string GetFilterName(int filter)
         {
@@ -354,7 +355,7 @@ namespace xVideo
         }
         public uint GetStreamsCount()
         {
-            return (uint)streamscount;
+            return (uint)(streamscount + 1);
         }
         public xVideo_STREAMS GetStreamInfo(int index)
         {
@@ -366,6 +367,7 @@ namespace xVideo
         }
         public bool SetCallbackSync(CallBackSync sync)
         {
+            syncProc = sync;
             return Functions.xVideo_ChannelSetCallbackSync(chan, sync) > 0;
         }
         public bool RemoveCallbackSync()
@@ -534,8 +536,10 @@ namespace xVideo
    
     public class UserRendererPlayer
     {
+        static Delegate[] procs; // the engine holds only their function pointers
         public UserRendererPlayer([MarshalAs(UnmanagedType.FunctionPtr)]VIDEOCREATEPROC p1, VIDEODATAPROC p2, VIDEOCLOSEPROC p3)
         {
+            procs = new Delegate[] { p1, p2, p3 };
             Functions.xVideo_SetCustomVRendData2(p3, p2, p1, IntPtr.Zero);
         }
 
