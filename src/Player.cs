@@ -193,7 +193,7 @@ namespace xVideo
         }
 
 
-        void CallBackConnectedFilters1(IntPtr Filter, String filtername, Int32 PP, IntPtr user)
+        void FilterEnumerator(IntPtr Filter, String filtername, Int32 PP, IntPtr user)
         {
             filtercount++;
             bool a = PP > 0;
@@ -268,7 +268,7 @@ namespace xVideo
             SetPan(0);
             filtercount = -1;
             streamscount = -1;
-            Functions.xVideo_ChannelGetConnectedFilters(chan, new CallBackConnectedFilters(CallBackConnectedFilters1), IntPtr.Zero, (uint)xVideo_PLUGIN.xVideo_PLUGIN_ALL);
+            Functions.xVideo_ChannelGetConnectedFilters(chan, new CallBackConnectedFilters(FilterEnumerator), IntPtr.Zero, (uint)xVideo_PLUGIN.xVideo_PLUGIN_ALL);
             Functions.xVideo_ChannelEnumerateStreams(chan, new CallBackStreamEnumerator(StreamEnumerator), IntPtr.Zero, (uint)xVideo_PLUGIN.xVideo_PLUGIN_ALL);
         }
 
@@ -537,10 +537,10 @@ namespace xVideo
     public class UserRendererPlayer
     {
         static Delegate[] procs; // the engine holds only their function pointers
-        public UserRendererPlayer([MarshalAs(UnmanagedType.FunctionPtr)]VIDEOCREATEPROC p1, VIDEODATAPROC p2, VIDEOCLOSEPROC p3)
+        public UserRendererPlayer([MarshalAs(UnmanagedType.FunctionPtr)]VIDEOCREATEPROC create, VIDEODATAPROC data, VIDEOCLOSEPROC close)
         {
-            procs = new Delegate[] { p1, p2, p3 };
-            Functions.xVideo_SetCustomVRendData2(p3, p2, p1, IntPtr.Zero);
+            procs = new Delegate[] { create, data, close };
+            Functions.xVideo_SetCustomVRendData2(close, data, create, IntPtr.Zero);
         }
 
     }
