@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 using System.Drawing;
 using System.Runtime.InteropServices;
-using System.Windows;
 
 namespace xVideo
 {
@@ -196,19 +195,16 @@ namespace xVideo
         void FilterEnumerator(IntPtr Filter, String filtername, Int32 PP, IntPtr user)
         {
             filtercount++;
-            bool a = PP > 0;
-            haspp[filtercount] = (a);
-            string b = filtername.ToString();
-            filters[filtercount] = (b);
+            haspp[filtercount] = PP > 0;
+            filters[filtercount] = filtername;
         }
         private int StreamEnumerator(uint format, String name, uint index, Int32 enabled, IntPtr user)
         {
             streamscount++;
-            string a = name.ToString();
-            streams[streamscount].name = (a);
-            streams[streamscount].enabled = (enabled);
-            streams[streamscount].index = (index);
-            streams[streamscount].format = (format);
+            streams[streamscount].name = name;
+            streams[streamscount].enabled = enabled;
+            streams[streamscount].index = index;
+            streams[streamscount].format = format;
             return 1;
         }
 
